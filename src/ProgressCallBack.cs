@@ -1,0 +1,6 @@
+namespace BtjGraph {
+	/// <summary>
+	/// Callback that receives the progress form.
+	/// </summary>
+	delegate void ProgressCallBack(frmProgress progress);
+}
