@@ -22,6 +22,8 @@ namespace BtjGraph.Tests
         {
             TestData.Init();
             CurrentApp.DebugDate = new DateTime(2026, 12, 20, 9, 0, 0);
+            // 前回の起動で保存された予想
+            new YosouFile().Write(TestData.NakayamaJump, new[] { false, true, false, false });
             try
             {
                 using (frmMain form = new frmMain())
@@ -40,6 +42,7 @@ namespace BtjGraph.Tests
                     Assert.Equal(new object[] { "中山", "阪神" }, Get<ComboBox>(form, "cmbRaceCourse").Items.Cast<object>().Select(c => c.ToString()));
                     Assert.Equal("ジャンプマスター", lvwUma.Items[0].SubItems[2].Text);
                     Assert.Equal(" 512(+2)", lvwUma.Items[0].SubItems[6].Text);
+                    Assert.True(lvwUma.Items[1].Checked);
 
                     // 競馬場固定なら同じ競馬場の次のレース、外せば発走時刻順の前のレース
                     Get<CheckBox>(form, "chkCourseFixed").Checked = true;
@@ -50,7 +53,20 @@ namespace BtjGraph.Tests
                     Assert.Equal(TestData.HanshinLast, ((Race)cmbRace.SelectedItem).ID);
                     Assert.Equal("ダートフリーダム", lvwUma.Items[0].SubItems[2].Text);
 
-                    lvwUma.Items[2].Selected = true;
+                    // 列見出しのクリックで単勝の昇順、もう一度で降順
+                    MethodInfo columnClick = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                    columnClick.Invoke(lvwUma, new object[] { new ColumnClickEventArgs(7) });
+                    Assert.Equal(new[] { "  3.1", "  4.5", "  7.6", " 11.2" }, lvwUma.Items.Cast<ListViewItem>().Select(i => i.SubItems[7].Text));
+                    columnClick.Invoke(lvwUma, new object[] { new ColumnClickEventArgs(7) });
+                    Assert.Equal(" 11.2", lvwUma.Items[0].SubItems[7].Text);
+
+                    // チェックが予想として保存される
+                    ListViewItem hoshi = lvwUma.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "ホシノカケラ");
+                    hoshi.Checked = true;
+                    Assert.True(((Uma)hoshi.Tag).Mark);
+                    Assert.True(new YosouFile().Read(TestData.HanshinLast)[2]);
+
+                    hoshi.Selected = true;
                     PictureBox picGraph = Get<PictureBox>(form, "picGraph");
                     Assert.Equal("ホシノカケラ", GraphArea.GetInstance().Uma.Name);
                     Assert.Same(GraphArea.GetInstance().Image, picGraph.Image);
