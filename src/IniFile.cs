@@ -31,7 +31,7 @@ namespace LibIniFile
         public string GetValue(string key, string defaultValue)
         {
             List<string> lines = ReadLines();
-            int index = FindKey(lines, key, out int end);
+            int index = FindKey(lines, key, out _);
             if (index < 0)
             {
                 return defaultValue;
