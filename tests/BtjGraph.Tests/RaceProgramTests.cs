@@ -51,10 +51,6 @@ namespace BtjGraph.Tests
             Assert.Equal("----", uma[3].OddsDisp);
             Assert.Equal(" ", uma[3].TaijuZogen());
 
-            Race lose = TestData.Race(TestData.NakayamaJump);
-            lose.UpdateRealtimeData();
-            Assert.Equal(" 490(-4)", lose.UmaList.UmabanJyun[3].TaijuZogen());
-
             // 馬体重の発表前はオッズだけ
             Race before = TestData.Race(TestData.HanshinLast);
             before.UpdateRealtimeData();

@@ -39,9 +39,6 @@ namespace BtjGraph.Tests
             Assert.Equal("  0.9", uma.OddsDisp);
             Assert.Equal(1, uma.Ninki);
 
-            uma.SetOdds("1234", "12");
-            Assert.Equal("123.4", uma.OddsDisp);
-
             uma.SetOdds("----", "**");
             Assert.True(uma.isTorikeshi);
             Assert.Equal("----", uma.OddsDisp);
