@@ -157,7 +157,7 @@ namespace BtjGraph
                 ListViewItem.ListViewSubItem kisyu = item.SubItems.Add(uma.KisyuRyakusyo);
                 ListViewItem.ListViewSubItem taiju = item.SubItems.Add(uma.TaijuZogen());
                 item.SubItems.Add(uma.OddsDisp);
-                item.SubItems.Add(uma.isTorikeshi ? "" : uma.Ninki.ToString().PadLeft(2));
+                item.SubItems.Add(uma.isTorikeshi || uma.Ninki == 0 ? "" : uma.Ninki.ToString().PadLeft(2));
                 if (uma.KisyuChange)
                 {
                     kisyu.ForeColor = Color.Red;

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -24,6 +25,9 @@ namespace BtjGraph.Tests
             CurrentApp.DebugDate = new DateTime(2026, 12, 20, 9, 0, 0);
             // 前回の起動で保存された予想
             new YosouFile().Write(TestData.NakayamaJump, new[] { false, true, false, false });
+            // 最初のレースはオッズ（0B31）がまだ出ていない
+            string odds = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jvdata", "0B31.txt");
+            File.Move(odds, odds + ".bak");
             try
             {
                 using (frmMain form = new frmMain())
@@ -43,6 +47,8 @@ namespace BtjGraph.Tests
                     Assert.Equal("ジャンプマスター", lvwUma.Items[0].SubItems[2].Text);
                     Assert.Equal(" 512(+2)", lvwUma.Items[0].SubItems[6].Text);
                     Assert.True(lvwUma.Items[1].Checked);
+                    Assert.Equal("", lvwUma.Items[0].SubItems[8].Text);
+                    File.Move(odds + ".bak", odds);
 
                     // 競馬場固定なら同じ競馬場の次のレース、外せば発走時刻順の前のレース
                     Get<CheckBox>(form, "chkCourseFixed").Checked = true;
@@ -76,6 +82,10 @@ namespace BtjGraph.Tests
             }
             finally
             {
+                if (File.Exists(odds + ".bak"))
+                {
+                    File.Move(odds + ".bak", odds);
+                }
                 CurrentApp.DebugDate = DateTime.MinValue;
             }
         }
