@@ -27,6 +27,7 @@ namespace BtjGraph.Tests
             new YosouFile().Write(TestData.NakayamaJump, new[] { false, true, false, false });
             // 最初のレースはオッズ（0B31）がまだ出ていない
             string odds = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jvdata", "0B31.txt");
+            File.Delete(odds + ".bak");
             File.Move(odds, odds + ".bak");
             try
             {
