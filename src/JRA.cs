@@ -95,30 +95,39 @@ namespace BtjGraph
                 throw new BtjJVLinkException("JVOpen()" + dataspec + "でエラー発生", i);
             }
 
-            // データがあるか。
-            if (readcount > 0)
+            try
             {
-                progress.InitSub(MAX);
-                RaceMaster master = RaceMaster.GetInstance();
-                while ((buff = jvlink.JVReadLine()) != null)
+                // データがあるか。
+                if (readcount > 0)
                 {
-                    workCount++;
-                    // The first two characters name the record type; types other than RA and SE
-                    // are read and skipped.
-                    switch (buff.Substring(0, 2))
+                    progress.InitSub(MAX);
+                    RaceMaster master = RaceMaster.GetInstance();
+                    while ((buff = jvlink.JVReadLine()) != null)
                     {
-                        case "RA": // レース情報（レース）
-                            // RA records go into RaceMaster, where GraphPoint later looks up races
-                            // by id.
-                            master.Set(buff);
-                            break;
-                        case "SE": // 馬毎レース情報
-                            JVData_Struct_C.CJV_SE_RACE_UMA uma = new JVData_Struct_C.CJV_SE_RACE_UMA(ref buff);
-                            program.SetPrevRace(uma);
-                            break;
+                        workCount++;
+                        // The first two characters name the record type; types other than RA and SE
+                        // are read and skipped.
+                        switch (buff.Substring(0, 2))
+                        {
+                            case "RA": // レース情報（レース）
+                                // RA records go into RaceMaster, where GraphPoint later looks up races
+                                // by id.
+                                master.Set(buff);
+                                break;
+                            case "SE": // 馬毎レース情報
+                                JVData_Struct_C.CJV_SE_RACE_UMA uma = new JVData_Struct_C.CJV_SE_RACE_UMA(ref buff);
+                                program.SetPrevRace(uma);
+                                break;
+                        }
+                        progress.IncSub();
                     }
-                    progress.IncSub();
                 }
+            }
+            catch
+            {
+                // 読み込み中のエラーでも、開いたデータは閉じる
+                jvlink.JVClose();
+                throw;
             }
             progress.SetSub(MAX);
             

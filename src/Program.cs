@@ -113,8 +113,7 @@ namespace BtjGraph
                        + Environment.NewLine
                        + "【スタックトレース】" + Environment.NewLine
                        + ex.StackTrace;
-            // Logging and the message share one try, so if the log cannot be written no message is
-            // shown either. Nothing escapes from the exception handler itself.
+            // The message is shown even when the log cannot be written.
             try
             {
                 // エラーログにも残す。
@@ -127,12 +126,12 @@ namespace BtjGraph
                     sw.WriteLine();
                     sw.WriteLine(msg);
                 }
-                Common.ShowErrorMessage($"エラーが発生しました。開発元にお知らせください" + Environment.NewLine + Environment.NewLine + msg);
             }
             catch
             {
                 ;
             }
+            Common.ShowErrorMessage($"エラーが発生しました。開発元にお知らせください" + Environment.NewLine + Environment.NewLine + msg);
         }
     }
 }

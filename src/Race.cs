@@ -406,9 +406,10 @@ namespace BtjGraph {
                 YosouFile file = new YosouFile();
                 file.Write(this.ID, yosou);
             }
-            catch
+            catch (Exception ex)
             {
-
+                // 保存できなかったことを知らせる
+                Program.ShowErrorMessage(ex);
             }
         }
         public void ReadYosou()

@@ -34,28 +34,34 @@ namespace BtjGraph {
 				throw new BtjJVLinkException("JVOpen()" + dataSpec + "でエラー発生", result);
 			}
 
-			// When nothing is read, Races stays null and any caller that loops over it will throw.
-			if (readCount > 0){
-				// RA2とRA7を拾って、辞書に突っ込んでいく。
-				string buff;
-				Race prevRace = null;
-				RaceMaster master = RaceMaster.GetInstance();
-				while ((buff = jvLink.JVReadLine()) != null) {
-					string recordSpec = buff.Substring(0,3);
+			try {
+				if (readCount > 0){
+					// RA2とRA7を拾って、辞書に突っ込んでいく。
+					string buff;
+					Race prevRace = null;
+					RaceMaster master = RaceMaster.GetInstance();
+					while ((buff = jvLink.JVReadLine()) != null) {
+						string recordSpec = buff.Substring(0,3);
 
-					// RA2
-					if (recordSpec == "RA7" || recordSpec == "RA2") {
-						Race crr = new Race(buff);
-						this.Add(crr);
-						master.Set(crr);
-						if (prevRace != null) {
-							prevRace.Next = crr;
+						// RA2
+						if (recordSpec == "RA7" || recordSpec == "RA2") {
+							Race crr = new Race(buff);
+							this.Add(crr);
+							master.Set(crr);
+							if (prevRace != null) {
+								prevRace.Next = crr;
+							}
+							crr.Prev = prevRace;
+							prevRace = crr;
 						}
-						crr.Prev = prevRace;
-						prevRace = crr;
 					}
 				}
+				// 読めたレースが無ければ空の配列になる
 				this.Races = this.m_RaceDic.Values.ToArray<Race>();
+			} catch {
+				// 読み込み中のエラーでも、開いたデータは閉じる
+				jvLink.JVClose();
+				throw;
 			}
 
 			result = jvLink.JVClose();
@@ -69,8 +75,10 @@ namespace BtjGraph {
 
 		// （生成時の）引数raceをm_RaceDicに加える
 		void Add(Race race) {
-			// Dictionary.Add throws on a duplicate race ID, which aborts loading the whole
-			// programme.
+			// 同じレースIDのレコードが再び来たら（速報と確定など）、RaceMasterと同じく最初のものを残す
+			if (this.m_RaceDic.ContainsKey(race.ID)) {
+				return;
+			}
 			this.m_RaceDic.Add(race.ID, race);
 
 			// RaceListを作成

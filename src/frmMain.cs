@@ -35,7 +35,7 @@ namespace BtjGraph
             {
                 progress.ShowDialog(this);
             }
-            if (m_RaceProgram == null)
+            if (m_RaceProgram == null || m_RaceProgram.Races.Length == 0)
             {
                 return;
             }

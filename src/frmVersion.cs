@@ -150,6 +150,7 @@ namespace BtjGraph
             Name = "frmVersion";
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "バージョン情報";
+            KeyPreview = true;
             KeyDown += new System.Windows.Forms.KeyEventHandler(frmVersion_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(pictureBox1)).EndInit();
             ResumeLayout(false);

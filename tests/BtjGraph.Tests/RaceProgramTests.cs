@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -31,6 +32,27 @@ namespace BtjGraph.Tests
             Assert.False(uma.KisyuChange);
             // 過去のレースはRaceMasterから引ける
             Assert.Equal("霜月Ｓ  芝1600m", RaceMaster.GetInstance().Dic["2026112205050611"].NameForRacePanel);
+        }
+
+        [Fact]
+        public void RaceProgram_WithTheSameRaceTwice_KeepsOneRace()
+        {
+            RaceProgram program = TestData.Program;
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "jvdata", "RACE.txt");
+            byte[] race = File.ReadAllBytes(path);
+            try
+            {
+                // 出馬表（RA2）の後に同じレースの成績（RA7）
+                File.AppendAllText(path, "RA7" + TestData.Record("RACE", "RA2", TestData.NakayamaJump).Substring(3));
+                RaceProgram again = new RaceProgram();
+
+                Assert.Equal(program.Races.Select(r => r.ID), again.Races.Select(r => r.ID));
+                Assert.Equal(new[] { 4, 11 }, again.RaceDates["20261220"].RaceCourses["中山"].Races.Select(r => r.No));
+            }
+            finally
+            {
+                File.WriteAllBytes(path, race);
+            }
         }
 
         [Fact]
