@@ -178,9 +178,9 @@ namespace BtjGraph
         {
             Common.GetWakuColor(Uma.Wakuban, out Color back, out Color fore);
 
-            using (Font miyabi16 = new Font("MS UI Gothic", 16))
+            using (Font font16 = new Font("MS UI Gothic", 16))
             {
-                using (Font miyabi9 = new Font("MS UI Gothic", 9))
+                using (Font font9 = new Font("MS UI Gothic", 9))
                 {
                     using (Brush back_br = new SolidBrush(back))
                     {
@@ -200,27 +200,27 @@ namespace BtjGraph
                             }
                             // PadLeft(2) keeps single-digit numbers right-aligned in the 28-pixel
                             // box.
-                            g.DrawString(Uma.Umaban.ToString().PadLeft(2), miyabi16, fore_br, 5, y);
+                            g.DrawString(Uma.Umaban.ToString().PadLeft(2), font16, fore_br, 5, y);
 
                             // 馬名など
                             string title = $"{Uma.Name}  {Uma.Sex}{Uma.Barei}  {Uma.RaceCount}戦 {Uma.WinCount}勝 {Uma.TaijuZogen(true)}";
-                            g.DrawString(title, miyabi16, Brushes.White, 40, y);
+                            g.DrawString(title, font16, Brushes.White, 40, y);
 
                             // 着順の形
                             int x = m_GraphArea.X + m_GraphArea.Width - marginRight;
                             // The legend starts 160 pixels left of the plot's right edge, with
                             // four entries 45 pixels apart.
                             g.FillRectangle(Brushes.Yellow, x, y, r, r);
-                            g.DrawString("1着", miyabi9, Brushes.White, x + 12, y);
+                            g.DrawString("1着", font9, Brushes.White, x + 12, y);
                             x += space;
                             g.FillRectangle(Brushes.Aquamarine, x, y, r, r);
-                            g.DrawString("2着", miyabi9, Brushes.White, x + 12, y);
+                            g.DrawString("2着", font9, Brushes.White, x + 12, y);
                             x += space;
                             g.FillRectangle(Brushes.LimeGreen, x, y, r, r);
-                            g.DrawString("3着", miyabi9, Brushes.White, x + 12, y);
+                            g.DrawString("3着", font9, Brushes.White, x + 12, y);
                             x += space;
                             g.FillRectangle(Brushes.Red, x, y, r, r);
-                            g.DrawString("今回", miyabi9, Brushes.White, x + 12, y);
+                            g.DrawString("今回", font9, Brushes.White, x + 12, y);
                         }
                     }
                 }
@@ -232,7 +232,7 @@ namespace BtjGraph
         /// </summary>
         private void DrawGraph(Graphics g)
         {
-            using (Font miyabi10 = new Font("MS UI Gothic", 10))
+            using (Font font10 = new Font("MS UI Gothic", 10))
             {
                 // グリッド
                 using (Pen grid_pen = new Pen(Color.Gray, 1))
@@ -251,7 +251,7 @@ namespace BtjGraph
 
                         float y = BataijuToY(i);
                         g.DrawLine(grid_pen, m_GraphArea.X, y, m_GraphArea.X + m_GraphArea.Width, y);
-                        g.DrawString(i.ToString(), miyabi10, Brushes.White, m_GraphArea.X - 30, y - 5);
+                        g.DrawString(i.ToString(), font10, Brushes.White, m_GraphArea.X - 30, y - 5);
 
                     }
                     int first = Points[0].Hassou.Year;
@@ -267,7 +267,7 @@ namespace BtjGraph
                             continue;
                         }
                         g.DrawLine(grid_pen, x, m_GraphArea.Y, x, m_GraphArea.Y + m_GraphArea.Height);
-                        g.DrawString(i.ToString(), miyabi10, Brushes.White, x, m_GraphArea.Y + m_GraphArea.Height);
+                        g.DrawString(i.ToString(), font10, Brushes.White, x, m_GraphArea.Y + m_GraphArea.Height);
                     }
                     // 今日の日付線
                     {
