@@ -360,7 +360,7 @@ namespace BtjGraph
             int tmp = bataiju - m_BataijuLow;
             int denominator = m_BataijuHigh - m_BataijuLow;
             float rate = (float)tmp / denominator;
-            return m_GraphArea.Y + m_GraphArea.Height - (float)(m_GraphArea.Height * rate);
+            return m_GraphArea.Y + m_GraphArea.Height - m_GraphArea.Height * rate;
         }
 
         /// <summary>

@@ -258,14 +258,13 @@ namespace BtjGraph {
         /// </summary>
         public bool GetUmaList() {
             AxJVLinkWrapper jvLink = JRA.GetInstance().JVLink;
-            string raceID = this.ID;
             // The list is replaced before the read starts, so on failure the race holds an empty
             // or partial list instead of the old one.
             this.UmaList = new UmaList();
 
             try {
                 int ret;
-                ret = jvLink.JVRTOpen("0B15", raceID);
+                ret = jvLink.JVRTOpen("0B15", this.ID);
                 if (ret != 0) {
                     throw new EzdmException("JVRTOpenエラー(0B15)：" + ret);
                 }
